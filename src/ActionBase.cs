@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ActionBase : MonoBehaviour {
+
+    public ActionBase() {
+    }
+    public virtual void Action(int _int) {
+    }
+}

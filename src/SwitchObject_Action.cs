@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class SwitchObject_Action : ActionBase {
+
+
+
+    SwitchObject _manager;
+
+    public SwitchObject_Action() {
+    }
+
+    void OnLevelWasLoaded() {
+        GameObject findManager = GameObject.Find("GameManager");
+        if (findManager != null) {
+            _manager = findManager.GetComponent<SwitchObject>();
+        }
+    }
+    public override void Action(int _action) {
+        print(_action);
+        _manager.ShowDifferent(_action);
+    }
+}
