@@ -65,6 +65,7 @@ public class WireframeTrackableEventHandler : MonoBehaviour, ITrackableEventHand
         }
 
         Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " found");
+        GameObject.Find("GuiManager").GetComponent<GuiManager>().TrackingGefunden();
     }
 
 
@@ -95,5 +96,6 @@ public class WireframeTrackableEventHandler : MonoBehaviour, ITrackableEventHand
         }
 
         Debug.Log("Trackable " + mTrackableBehaviour.TrackableName + " lost");
+        GameObject.Find("GuiManager").GetComponent<GuiManager>().TrackingVerloren();
     }
 }

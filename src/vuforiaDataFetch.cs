@@ -23,7 +23,7 @@ public class vuforiaDataFetch : MonoBehaviour {
 		// Both requests run together; the writes below wait for both.
 		yield return wwwXML;
 		yield return wwwDATA;
-		// The QCAR folder under persistent storage must already exist or this write throws.
+		Directory.CreateDirectory(Application.persistentDataPath + "/QCAR");
 		File.WriteAllBytes(Application.persistentDataPath + "/QCAR/HOLO_gold.dat", wwwDATA.bytes);
 		File.WriteAllText(Application.persistentDataPath + "/QCAR/HOLO_gold.xml", wwwXML.text);
 		Debug.Log(wwwXML.text);
