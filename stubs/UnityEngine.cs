@@ -17,9 +17,7 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static bool operator ==(Vector2 a, Vector2 b) { return a.x == b.x && a.y == b.y; }
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
@@ -263,12 +261,9 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } }
         public Renderer renderer { get { return gameObject.renderer; } }
-        public Camera camera { get { return gameObject.camera; } }
         public AudioSource audio { get { return gameObject.audio; } }
         public Animation animation { get { return gameObject.animation; } }
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 
@@ -619,7 +614,6 @@ namespace UnityEngine
         static int bildNummer;
         public static float Bildzeit = 1 / 30f;
         public static List<Zeichnung> Zeichnungen = new List<Zeichnung>();
-        public static List<Exception> Fehler = new List<Exception>();
 
         public static void Zuruecksetzen()
         {
@@ -628,7 +622,6 @@ namespace UnityEngine
             routinen.Clear();
             szenen.Clear();
             Zeichnungen.Clear();
-            Fehler.Clear();
             ladeSzene = null;
             Application.loadedLevelName = null;
             Time.time = 0;
@@ -672,7 +665,6 @@ namespace UnityEngine
 
         static void Melde(Exception e)
         {
-            Fehler.Add(e);
             Console.WriteLine(e);
         }
 
