@@ -29,7 +29,7 @@ public static class Szenen {
         return text;
     }
 
-    public static GuiButton Knopf(GameObject layer, string inhalt, string layerWechseln, string szeneWechseln, string funktionsaufruf) {
+    static GuiButton Knopf(GameObject layer, string inhalt, string layerWechseln, string szeneWechseln, string funktionsaufruf) {
         GuiButton knopf = layer.AddComponent<GuiButton>();
         knopf.inhaltText = inhalt;
         knopf.layerWechseln = layerWechseln;
