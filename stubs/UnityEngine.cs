@@ -637,7 +637,12 @@ namespace UnityEngine
 
         internal static IEnumerable<Component> Aktive()
         {
-            return objekte.Where(o => o.activeInHierarchy).SelectMany(o => o.komponenten).Where(k => !(k is Behaviour) || ((Behaviour)k).enabled).ToList();
+            return objekte.SelectMany(o => o.komponenten).Where(Laeuft).ToList();
+        }
+
+        static bool Laeuft(Component k)
+        {
+            return k.gameObject.activeInHierarchy && (!(k is Behaviour) || ((Behaviour)k).enabled);
         }
 
         internal static void Rufe(Component k, string name, object wert)
@@ -672,8 +677,7 @@ namespace UnityEngine
         {
             foreach (Component k in Aktive())
             {
-                bool laeuft = k.gameObject.activeInHierarchy && (!(k is Behaviour) || ((Behaviour)k).enabled);
-                if (!laeuft || k.gestartet != nurGestartete) continue;
+                if (!Laeuft(k) || k.gestartet != nurGestartete) continue;
                 k.gestartet = true;
                 Rufe(k, name, null);
             }
