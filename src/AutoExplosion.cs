@@ -75,7 +75,7 @@ public class AutoExplosion : MonoBehaviour {
 			Vector3 teilpos = Vector3.zero;
 			foreach(Transform t  in alleTeile)
 			{
-				teilpos+=t.position;
+				teilpos+=t.localPosition;
 			}
 			schwerpunkt = teilpos/alleTeile.Length;
 		}

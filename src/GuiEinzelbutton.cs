@@ -1,6 +1,6 @@
 /*
- * Standalone button drawn in OnGUI while GuiManager's guiLayer matches this object's name. Each
- * OnGUI call reads a fresh touch or mouse press and converts it to GUI coordinates. It then draws
+ * Standalone button drawn in OnGUI while GuiManager's guiLayer matches this object's name. Its
+ * Repaint call reads a fresh touch or mouse press and converts it to GUI coordinates. It then draws
  * the button once, or once per screen half for a doubled layout, and tests the press against each
  * drawn rectangle. Sizes scale with screen height against a 600-pixel reference, and subclasses
  * can stop drawing through Anzeigebedingungen.
@@ -65,11 +65,11 @@ public class GuiEinzelbutton : MonoBehaviour {
     void OnGUI()
     {
         #region Klickkontrolle
-        // Stays zero unless a press begins in this call, and a zero point counts as no click, so
-        // holding the button does not repeat the press.
+        // Stays zero unless a press begins in this frame's Repaint call, and a zero point counts as
+        // no click, so neither the frame's other events nor holding the button repeat the press.
         Vector2 klickpunkt = Vector2.zero;
 
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButton(0) && Event.current.type == EventType.Repaint)
         {
             if (Input.touchCount > 0)
             {

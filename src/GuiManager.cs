@@ -173,7 +173,7 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
 
     void OnGUI() { //malt die Gui aller Element des physikalischen Layers des Gui manager Objektes abhändig vom Layer
         Vector2 klick = Vector2.zero;
-        if (Input.GetMouseButton(0)) {
+        if (Input.GetMouseButton(0) && Event.current.type == EventType.Repaint) { // nur einmal pro Frame
             if (Input.touchCount > 0) {
                 Touch aktuell = Input.GetTouch(0);
                 if (aktuell.phase == TouchPhase.Began) { // Hat irgendein Finger Kontakt mit dem Bildschirm aufgenommen?

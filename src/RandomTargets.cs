@@ -29,7 +29,7 @@ public class RandomTargets : MonoBehaviour {
 		int _nextSpot = Random.Range (0, allTargets.Length);
 		do {
 			_nextSpot = Random.Range (0, allTargets.Length);
-		} while(lastTarget == _nextSpot);
+		} while(lastTarget == _nextSpot && allTargets.Length > 1);
 		lastTarget = _nextSpot;
 		return allTargets [_nextSpot].position;
 	}

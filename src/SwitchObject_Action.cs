@@ -17,6 +17,11 @@ public class SwitchObject_Action : ActionBase {
     }
     public override void Action(int _action) {
         print(_action);
-        _manager.ShowDifferent(_action);
+        if (_manager == null) {
+            OnLevelWasLoaded();
+        }
+        if (_manager != null) {
+            _manager.ShowDifferent(_action);
+        }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Freezes game time, copies the bundled tracking files into persistent storage, then turns obj
- * gray.
+ * gray and lets time run again.
  */
 using UnityEngine;
 using System.Collections;
@@ -28,5 +28,6 @@ public class vuforiaDataFetch : MonoBehaviour {
 		File.WriteAllText(Application.persistentDataPath + "/QCAR/HOLO_gold.xml", wwwXML.text);
 		Debug.Log(wwwXML.text);
 		obj.renderer.sharedMaterial.color = Color.gray;
+		Time.timeScale = 1;
 	}
 }

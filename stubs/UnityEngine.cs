@@ -105,6 +105,15 @@ namespace UnityEngine
         public Vector2 position, deltaPosition;
     }
 
+    public enum EventType { MouseDown, Repaint, Layout }
+
+    /// <summary>The GUI event that the current OnGUI call handles.</summary>
+    public class Event
+    {
+        public static Event current { get; internal set; }
+        public EventType type { get; internal set; }
+    }
+
     public static class Input
     {
         internal static bool gehalten, runter, hoch;
@@ -558,10 +567,10 @@ namespace UnityEngine
         public static void Label(Rect position, Texture image, GUIStyle style) { Zeichne(position, null, image); }
         public static void DrawTexture(Rect position, Texture image) { Zeichne(position, null, image); }
 
-        /// <summary>True when this frame's press lies in the button.</summary>
+        /// <summary>True in the MouseDown event when the press lies in the button.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            return Input.GetMouseButtonDown(0) && Zeichne(position, text, null).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+            return Event.current.type == EventType.MouseDown && Zeichne(position, text, null).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
         }
 
         /// <summary>What is drawn until EndScrollView is placed inside position, viewRect's corner at its corner.</summary>
@@ -597,8 +606,9 @@ namespace UnityEngine
 
     /// <summary>
     /// The engine's part, done by the host: registers level builders, runs frames and delivers
-    /// input. Each frame: Start for new components, Update, waiting coroutines, OnGUI (recorded in
-    /// Zeichnungen), end-of-frame coroutines, destruction, then a requested level load.
+    /// input. Each frame: Start for new components, Update, waiting coroutines, OnGUI per GUI event
+    /// (the Repaint's drawing recorded in Zeichnungen), end-of-frame coroutines, destruction, then
+    /// a requested level load.
     /// </summary>
     public static class Host
     {
@@ -691,9 +701,14 @@ namespace UnityEngine
             Nachricht("Start", false);
             Nachricht("Update", true);
             Weiter(false);
-            Zeichnungen = new List<Zeichnung>();
-            GUI.Leeren();
-            Nachricht("OnGUI", true);
+            // OnGUI once for each event, each after a Layout; what the last, Repaint, draws stays.
+            foreach (EventType art in Input.runter ? new[] { EventType.Layout, EventType.MouseDown, EventType.Layout, EventType.Repaint } : new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = art };
+                Zeichnungen = new List<Zeichnung>();
+                GUI.Leeren();
+                Nachricht("OnGUI", true);
+            }
             Weiter(true);
             foreach (Object o in zuZerstoeren.ToList())
             {

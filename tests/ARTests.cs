@@ -160,6 +160,11 @@ public class ARTests {
         }
         Assert.True(ziele.Count > 1);
         Assert.True(gewartet);
+
+        // With one target the next one is the same, and the search still ends.
+        figur.allTargets = new[] { figur.allTargets[1] };
+        Assert.True(System.Threading.Tasks.Task.Run(() => Host.Laufe(10)).Wait(10000));
+        Assert.Equal(figur.allTargets[0].position, figur.GetComponent<NavMeshAgent>().destination);
     }
 
     [Fact]
@@ -180,6 +185,17 @@ public class ARTests {
         basis.Action(1);
         Assert.Equal(1, wechsel.currentActive);
         Assert.Equal(new[] { false, true, false }, wechsel.allObjects.Select(o => o.activeSelf).ToArray());
+
+        // In the first level no level-loaded message comes; without a GameManager nothing switches.
+        Host.Zuruecksetzen();
+        wechsel = new GameObject("GameManager").AddComponent<SwitchObject>();
+        wechsel.allObjects = new[] { new GameObject("A"), new GameObject("B") };
+        basis = new GameObject("Knopf").AddComponent<SwitchObject_Action>();
+        Host.Laufe(0.1f);
+        basis.Action(1);
+        Assert.Equal(1, wechsel.currentActive);
+        Host.Zuruecksetzen();
+        new GameObject("Knopf").AddComponent<SwitchObject_Action>().Action(1);
     }
 
     [Fact]
@@ -216,6 +232,7 @@ public class ARTests {
         Assert.Equal(File.ReadAllText(Application.streamingAssetsPath + "/QCAR/HOLO_gold.xml"), File.ReadAllText(Application.persistentDataPath + "/QCAR/HOLO_gold.xml"));
         Assert.True(File.Exists(Application.persistentDataPath + "/QCAR/HOLO_gold.dat"));
         Assert.Equal(Color.gray, objekt.renderer.sharedMaterial.color);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -252,6 +252,7 @@ public class MenuTests {
                 server.Kill();
             }
             string empfangen = server.StandardOutput.ReadToEnd();
+            Assert.Single(empfangen.Split("MESSAGE FOLLOWS").Skip(1));
             Assert.Contains("To: angebote@example.org", empfangen);
             Assert.Contains(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Gui.mailScript.nachricht)), empfangen);
         }
