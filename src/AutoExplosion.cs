@@ -145,7 +145,7 @@ public class AutoExplosion : MonoBehaviour {
 			
 			foreach(Transform t in alleRaeder)
 			{
-				t.transform.Rotate(new Vector3(rot*Time.deltaTime,0,0),Space.Self);
+				t.Rotate(new Vector3(rot*Time.deltaTime,0,0),Space.Self);
 			}
 			kurveFahrenCounter+=Time.deltaTime;
 			transform.Translate(Time.deltaTime*40,0,0);
@@ -154,7 +154,7 @@ public class AutoExplosion : MonoBehaviour {
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,270+kurveFahren,transform.localEulerAngles.z);
 			foreach(Transform t in vorderRaeder)
 			{
-				t.transform.localEulerAngles = new Vector3(t.transform.localEulerAngles.x,kurveFahren*2,t.transform.localEulerAngles.z);
+				t.localEulerAngles = new Vector3(t.localEulerAngles.x,kurveFahren*2,t.localEulerAngles.z);
 			}
 			
 		}

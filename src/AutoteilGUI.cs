@@ -95,10 +95,10 @@ public class AutoteilGUI : MonoBehaviour {
 			GUI.DrawTexture(new Rect(xPos-buttonBreite/2, Screen.height-point.y-20-aufklappen*100, buttonBreite, aufklappen*100),auto.weissOffen) ;
 			stilBeschreibungstafel = auto.stilTiteltafel;
 			stilBeschreibungstafel.fontSize = 35;
-			GUI.Label (new Rect (beschriftungsBulkXPos, beschriftungsBulkYPos, breite, bez*aufklappen), ""+s_beschriftung, stilBeschreibungstafel);
+			GUI.Label (new Rect (beschriftungsBulkXPos, beschriftungsBulkYPos, breite, bez*aufklappen), s_beschriftung, stilBeschreibungstafel);
 			stilBeschreibungstafel = auto.stilBeschreibungstafel;
 			stilBeschreibungstafel.fontSize = 25;
-			GUI.Label (new Rect (beschriftungsBulkXPos, beschriftungsBulkYPosB, breite, besch*aufklappen), ""+b_beschriftung, stilBeschreibungstafel);
+			GUI.Label (new Rect (beschriftungsBulkXPos, beschriftungsBulkYPosB, breite, besch*aufklappen), b_beschriftung, stilBeschreibungstafel);
 		} 
 	}
 	bool AufScreen (float xPos, float yPosTitel, float gesamteHoehe, float breite)

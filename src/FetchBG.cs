@@ -22,7 +22,7 @@ public class FetchBG : MonoBehaviour {
             backgroundCamera.transform.localScale = Vector3.one * 2.7f;
             backgroundCamera.camera.rect = new Rect(0.0f,0.0f,0.5f,1.0f);
             parented = true;
-            var go = ((GameObject)Instantiate(backgroundCamera)) as GameObject;
+            var go = (GameObject)Instantiate(backgroundCamera);
             go.transform.parent = transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one * 2.7f;

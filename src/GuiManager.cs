@@ -353,7 +353,7 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
                 if (!effektGestuft || aktuell.gestuftEinblenden) {
                     if (aktuell is GuiButton) {
                         /*Anzeige Buttonbilder*/
-                        if ((bool)aktuell.bild) {
+                        if (aktuell.bild) {
                             GUI.Label(new Rect(startx + effekt, starty, anzeigeBreite, anzeigeHoehe), bild, stil);
                             if (klick != Vector2.zero && klick.x > startx && klick.x < startx + anzeigeBreite && klick.y > starty && klick.y < starty + anzeigeHoehe) {
                                 aktuell.WerdeGedrueckt();
