@@ -6,9 +6,6 @@ public class AllShoes : MonoBehaviour {
     public int currentShoe;
     public ArticlesSound sound;
 
-    public AllShoes() {
-    }
-
     public void SwitchShoe(int _direction) {
 		
 		allShoeObjects [currentShoe].SetActive (false);

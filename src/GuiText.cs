@@ -12,10 +12,6 @@ public class GuiText : GuiAnzeige {
     public string inhaltText;
     public bool titel;
    
-    public GuiText() {
- 
-    }
-
 	protected override void ChildInstanzieren() {
         text = inhaltText;
         if (titel) {

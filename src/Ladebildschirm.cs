@@ -6,10 +6,6 @@ public class Ladebildschirm : MonoBehaviour { //steuert die Animation des Ladebi
     Vector3 startgroesse;
     Vector3 zielgroesse;
 
-    public Ladebildschirm() {
-
-    }
-
     void Start() {
         animation["warten"].speed = 2;
         guimanager = GameObject.Find("GuiManager").GetComponent<GuiManager>();

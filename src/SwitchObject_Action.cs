@@ -6,9 +6,6 @@ public class SwitchObject_Action : ActionBase {
 
     SwitchObject _manager;
 
-    public SwitchObject_Action() {
-    }
-
     void OnLevelWasLoaded() {
         GameObject findManager = GameObject.Find("GameManager");
         if (findManager != null) {
