@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class ActionBase : MonoBehaviour {
 
-    public virtual void Action(int _int) {
+    public virtual void Action(int _action) {
     }
 }

@@ -36,7 +36,7 @@ public class AutoExplosion : MonoBehaviour {
 	bool phasenwechselBereit = true;
 	
 	
-	Vector3 sp;
+	Vector3 startpositionLokal;
 	float kurveFahrenCounter;
 
 	float pressedTime;
@@ -65,7 +65,7 @@ public class AutoExplosion : MonoBehaviour {
 		
 		strasse.renderer.material.mainTexture = strasseSpeed;
 		
-		sp = gameObject.transform.localPosition;
+		startpositionLokal = gameObject.transform.localPosition;
 		alleTeile = modell.GetComponentsInChildren<Transform>();
 		startposition = gameObject.transform.position.y;
 		anhebenPosition = startposition;
@@ -149,7 +149,7 @@ public class AutoExplosion : MonoBehaviour {
 			}
 			kurveFahrenCounter+=Time.deltaTime;
 			transform.Translate(Time.deltaTime*40,0,0);
-			transform.localPosition = new Vector3(transform.localPosition.x,sp.y,sp.z);
+			transform.localPosition = new Vector3(transform.localPosition.x,startpositionLokal.y,startpositionLokal.z);
 			kurveFahren = Mathf.Cos(kurveFahrenCounter)*3f;
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x,270+kurveFahren,transform.localEulerAngles.z);
 			foreach(Transform t in vorderRaeder)

@@ -68,8 +68,8 @@ public class AutoteilGUI : MonoBehaviour {
 			string s_beschriftung = "";
 			string b_beschriftung = "";
 			
-			float hier = Vector3.Distance(transform.position, Camera.main.transform.position);
-			if(hier<anzeigeDistanz && AufScreen(beschriftungsBulkXPos, beschriftungsBulkYPos,hoehe, breite))
+			float kameraDistanz = Vector3.Distance(transform.position, Camera.main.transform.position);
+			if(kameraDistanz<anzeigeDistanz && AufScreen(beschriftungsBulkXPos, beschriftungsBulkYPos,hoehe, breite))
 			{
 			
 				if(!aufgeklappt)

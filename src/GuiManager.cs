@@ -136,12 +136,12 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
                 speziellesLayout = aktuell.gameObject.GetComponent<GuiSpeziellesLayout>();
                 alleGuiAnzeigenFuerLayer = aktuell.gameObject.GetComponents<GuiAnzeige>();
                 for (int i = 0; i < alleGuiAnzeigenFuerLayer.Length; i++) {
-                    GuiAnzeige erstellterText = alleGuiAnzeigenFuerLayer[i];
-                    erstellterText.gestuftEinblenden = false;
+                    GuiAnzeige anzeige = alleGuiAnzeigenFuerLayer[i];
+                    anzeige.gestuftEinblenden = false;
                     if (effektGestuft) {
-                        erstellterText.Effekt(i * effektGestuftIntensitaet);
+                        anzeige.Effekt(i * effektGestuftIntensitaet);
                     } else {
-                        erstellterText.Effekt(0);
+                        anzeige.Effekt(0);
                     }
                 }
             }
@@ -297,9 +297,9 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
                     }
                 }
 
-                float hochschieben = d * scrollRes.width;
+                float seitlichVerschieben = d * scrollRes.width;
 
-                float startx = mitteX - startXfuerZentrum + breitUmZentrieren + hochschieben;
+                float startx = mitteX - startXfuerZentrum + breitUmZentrieren + seitlichVerschieben;
                 float starty = mitteY - startYfuerZentrum + hochUmZentrieren;
 
                 string zeichenkette = aktuell.text;
@@ -315,10 +315,10 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
                 float abstOben = 30 * um;
                 if (laenge * 2 > scrollRes.height - 2 * abstOben) {
 
-                    float temp = starty + Scrollen();
+                    float gescrolltStarty = starty + Scrollen();
 
                     if (layerGeladenScrollObenAnsetzen) {
-                        temp = abstandHoch + abstOben;
+                        gescrolltStarty = abstandHoch + abstOben;
                         letzterScroll = abstandHoch + abstOben - starty;
                         scroll = letzterScroll;
                     }
@@ -327,20 +327,20 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
                     if (Input.GetMouseButtonUp(0)) {
                         letzterScroll = scroll;
                     }
-                    if (temp < scrollRes.height + abstandHoch - laenge * 2 - abstOben) {
-                        temp = scrollRes.height + abstandHoch - laenge * 2 - abstOben;
+                    if (gescrolltStarty < scrollRes.height + abstandHoch - laenge * 2 - abstOben) {
+                        gescrolltStarty = scrollRes.height + abstandHoch - laenge * 2 - abstOben;
                         if (Input.GetMouseButtonUp(0)) {
                             letzterScroll = scrollRes.height + abstandHoch - laenge * 2 - abstOben - starty;
                         }
                     }
-                    if (temp > abstandHoch + abstOben) {
-                        temp = abstandHoch + abstOben;
+                    if (gescrolltStarty > abstandHoch + abstOben) {
+                        gescrolltStarty = abstandHoch + abstOben;
                         if (Input.GetMouseButtonUp(0)) {
                             letzterScroll = abstandHoch + abstOben - starty;
                         }
                     }
-                    getScroll = temp - starty;
-                    starty = temp;
+                    getScroll = gescrolltStarty - starty;
+                    starty = gescrolltStarty;
                 }
 
                 float alteAbstandHoch = abstandHoch; //aktuellen Abstand zu Start retten
