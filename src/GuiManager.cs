@@ -234,7 +234,7 @@ public class GuiManager : MonoBehaviour { //Steuerung aller Guis, Speicherung de
 
             Rect scrollRes = new Rect(d * (float)Screen.width / doppelt, 0, ((float)Screen.width / doppelt), Screen.height);
             if (speziellesLayout != null && speziellesLayout.VR_doppeltRendern) {
-                GUI.BeginScrollView(scrollRes, new Vector2(0, 0), scrollRes);
+                GUI.BeginScrollView(scrollRes, Vector2.zero, scrollRes);
             }
 
             for (int i = 0; i < alleGuiAnzeigenFuerLayer.Length; i++) {
