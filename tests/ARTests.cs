@@ -10,7 +10,7 @@ public class ARTests {
     static ARManager Modelle { get { return Finde<ARManager>("ARManager"); } }
 
     [Fact]
-    public void Job7_MarkerSchaltetAllesDarunterUndDenHinweis() {
+    public void MarkerSchaltetAllesDarunterUndDenHinweis() {
         ImAR();
         TrackableBehaviour marker = Finde<TrackableBehaviour>("HOLO_gold");
         Assert.NotNull(Gezeichnet("Bitte den Marker ins Bild halten"));
@@ -32,7 +32,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job8_AutoExplodiertAufTippenUndSetztSichWiederZusammen() {
+    public void AutoExplodiertAufTippenUndSetztSichWiederZusammen() {
         ImAR();
         AutoExplosion auto = Modelle.auto.GetComponentInChildren<AutoExplosion>();
         CarScene klang = auto.sound;
@@ -89,7 +89,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job9_SchuhkarussellZeigtDenNaechstenUndBlendetDieMusikUeber() {
+    public void SchuhkarussellZeigtDenNaechstenUndBlendetDieMusikUeber() {
         ImAR();
         TippeAuf("Schuh");
         Host.Laufe(0.5f);
@@ -118,7 +118,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job10_WischenDrehtTippenVerstecktUndBenennt() {
+    public void WischenDrehtTippenVerstecktUndBenennt() {
         ImAR();
         TippeAuf("Haus");
         Host.Laufe(0.5f);
@@ -140,7 +140,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job11_FigurGehtZuZufallszielenUndDerAnimatorKenntIhrTempo() {
+    public void FigurGehtZuZufallszielenUndDerAnimatorKenntIhrTempo() {
         ImAR();
         TippeAuf("Haus");
         Host.Laufe(0.5f);
@@ -168,7 +168,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job12_ObjektwechselNachDemLaden() {
+    public void ObjektwechselNachDemLaden() {
         Host.Zuruecksetzen();
         SwitchObject_Action aktion = null;
         SwitchObject wechsel = null;
@@ -199,7 +199,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job13_SplitViewVerdoppeltDieHintergrundkamera() {
+    public void SplitViewVerdoppeltDieHintergrundkamera() {
         Host.Zuruecksetzen();
         Camera hintergrund = new GameObject("BackgroundCamera(Clone)").AddComponent<Camera>();
         FetchBG split = new GameObject("SplitView").AddComponent<FetchBG>();
@@ -216,7 +216,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job14_TrackingdatenWerdenKopiertDannWirdDasObjektGrau() {
+    public void TrackingdatenWerdenKopiertDannWirdDasObjektGrau() {
         Host.Zuruecksetzen();
         string quelle = System.AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(quelle, "src", "StreamingAssets"))) {
@@ -236,7 +236,7 @@ public class ARTests {
     }
 
     [Fact]
-    public void Job15_KleineEffekte() {
+    public void KleineEffekte() {
         Host.Zuruecksetzen();
         scaleUp wachsen = new GameObject("Wachsen").AddComponent<scaleUp>();
         wachsen.scaleGoal = 2;

@@ -11,7 +11,7 @@ using static Hilfe;
 public class MenuTests {
 
     [Fact]
-    public void Job1_LayerZeichnetElementeZentriertUntereinander() {
+    public void LayerZeichnetElementeZentriertUntereinander() {
         ImMenu();
 
         string[] texte = Host.Zeichnungen.Select(z => z.text).ToArray();
@@ -92,7 +92,7 @@ public class MenuTests {
     }
 
     [Fact]
-    public void Job2_KnopfKlicktWartetUndWechseltDenLayer() {
+    public void KnopfKlicktWartetUndWechseltDenLayer() {
         ImMenu();
         AudioSource klick = Gui.GetComponent<AudioSource>();
         TippeAuf("Angebot anfragen");
@@ -131,7 +131,7 @@ public class MenuTests {
     }
 
     [Fact]
-    public void Job3_SzenenwechselMenuInSzeneUndZurueck() {
+    public void SzenenwechselMenuInSzeneUndZurueck() {
         ImAR();
         Assert.Equal("AR", Application.loadedLevelName);
         Assert.Equal("AR_Szene", Gui.guiLayer);
@@ -177,7 +177,7 @@ public class MenuTests {
     }
 
     [Fact]
-    public void Job4_EinzelbuttonAmRandUndDoppeltImSplitView() {
+    public void EinzelbuttonAmRandUndDoppeltImSplitView() {
         ImAR();
         Zeichnung menu = Gezeichnet("Menü");
         // 20 * 1080 / 600 from the left and top edge, 150 wide and 50 high, scaled likewise.
@@ -204,7 +204,7 @@ public class MenuTests {
     }
 
     [Fact]
-    public void Job5_BildschirmknopfGetipptBlendetMitLOGO_0DasGitterEin() {
+    public void BildschirmknopfGetipptBlendetMitLOGO_0DasGitterEin() {
         Szenen.Starten();
         Host.Laufe(0.5f);
         Assert.Equal("Start", Gui.guiLayer);
@@ -235,7 +235,7 @@ public class MenuTests {
     }
 
     [Fact]
-    public void Job6_AngebotsmailGehtAnDenMailserverUndDankeFolgt() {
+    public void AngebotsmailGehtAnDenMailserverUndDankeFolgt() {
         int port = FreierPort();
         using (Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-u -m aiosmtpd -n -l 127.0.0.1:" + port) { RedirectStandardOutput = true })) {
             try {
